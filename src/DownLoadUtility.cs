@@ -6,6 +6,8 @@ using System.Windows.Forms;
 using Patcher.Properties;
 using System.Text.Json;
 using System.ComponentModel;
+using System.Configuration;
+using static Patcher.Patcher;
 
 namespace Patcher
 {
@@ -14,6 +16,8 @@ namespace Patcher
 		#region 取得資料
 
 		public static VersionInfo VersionInfo;
+
+		private static readonly string PatchServerUrl = ConfigurationManager.AppSettings["PatchServerUrl"];
 
 		public static bool IsRestart = false;
 
@@ -24,7 +28,7 @@ namespace Patcher
 		/// </summary>
 		public static async Task DownLoadInfoData()
 		{
-			await DownLoadVersionData("https://patch-cdn.example/Taiwan/PATCHER/PatcherInfo.ini", Application.StartupPath + "/PatcherInfo.ini");
+			await DownLoadVersionData(PatchServerUrl + "PatcherInfo.ini", Application.StartupPath + "/PatcherInfo.ini");
 			await DownLoadDataComplete();
 		}
 
@@ -167,7 +171,7 @@ namespace Patcher
 		private static async Task DownLoadDataComplete()
 		{
 			var updateState = Patcher.IsUpdate();
-			bool isUpdateState = updateState != UpdateType.Update && updateState != UpdateType.Patcher;
+			bool isUpdateState = updateState != UpdateType.None && updateState != UpdateType.Patcher;
 
 			if (updateState == UpdateType.Patcher)
 			{
@@ -199,7 +203,7 @@ namespace Patcher
 			try
 			{
 				var Path = Application.StartupPath;
-				var FilePath = "https://patch-cdn.example/Taiwan/PATCHER/_Patcher.exe";
+				var FilePath = PatchServerUrl + "_Patcher.exe";
 				var PatcherFile = Path + "/_Patcher.exe";
 				var client = new WebClient();
 				client.DownloadFileCompleted += new AsyncCompletedEventHandler(Patcher_DownloadFileCompleted);
@@ -277,7 +281,7 @@ namespace Patcher
 			// 1. 檢查Download的檔案
 			var checkTask = Task.Run(() =>
 			{
-				var checkDownloadFile = CheckDownloadFile("https://patch-cdn.example/Taiwan/PATCHER/LuvPlace.zip");
+				var checkDownloadFile = CheckDownloadFile(PatchServerUrl + "LuvPlace.zip");
 				return checkDownloadFile;
 			});
 			await checkTask;
@@ -288,7 +292,7 @@ namespace Patcher
 			// 2. 下載外網檔案
 			var downTask = Task.Run(() =>
 			{
-				var downloadFile = DownloadFile("https://patch-cdn.example/Taiwan/PATCHER/LuvPlace.zip", Application.StartupPath + "/LuvPlace.zip");
+				var downloadFile = DownloadFile(PatchServerUrl + "LuvPlace.zip", Application.StartupPath + "/LuvPlace.zip");
 				return downloadFile;
 			});
 			await downTask.ConfigureAwait(false);
