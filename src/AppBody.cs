@@ -399,9 +399,9 @@ namespace Patcher
 
         private void autoGameStartCheckBox_CheckedChanged(object sender, EventArgs e)
         {
-            // The stored value is flipped instead of being copied from Checked. The new value is
-            // also the image index (0 off, 1 on).
-            int value = (int)RegstryUtility.GetRegistryVale("AutoGameStart") == 0 ? 1 : 0;
+            // The box's state is stored (1 checked, 0 not). The value is also the image index (0
+            // off, 1 on).
+            int value = autoGameStartCheckBox.Checked ? 1 : 0;
             RegstryUtility.SetValue("AutoGameStart", value);
             autoGameStartCheckBox.ImageIndex = value;
         }

@@ -139,7 +139,7 @@ namespace Patcher
 				var surplusSecond = (clientTotalMB - clientDownLoadedMB) / downloadSpeed;
 
 				int hours = (int)(surplusSecond / 60 / 60);
-				int min = (int)(surplusSecond / 60);
+				int min = (int)(surplusSecond / 60 % 60);
 				int sec = (int)(surplusSecond % 60);
 				AppBody.Instance.UpdateDownloadRemainTime(hours, min, sec);
 			}
@@ -267,7 +267,7 @@ namespace Patcher
 				var surplusSecond = (clientTotalMB - clientDownLoadedMB) / downloadSpeed;
 
 				int hours = (int)(surplusSecond / 60 / 60);
-				int min = (int)(surplusSecond / 60);
+				int min = (int)(surplusSecond / 60 % 60);
 				int sec = (int)(surplusSecond % 60);
 				AppBody.Instance.UpdateDownloadRemainTime(hours, min, sec);
 			}
