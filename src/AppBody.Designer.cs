@@ -245,7 +245,7 @@ namespace Patcher
             this.MaximizeBox = false;
             this.Name = "AppBody";
             this.Activated += new System.EventHandler(this.Form1_Activated);
-            this.FormClosed += new System.Windows.Forms.FormClosedEventHandler(this.AppBody_FormClosed);
+            this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.AppBody_FormClosed);
             this.Load += new System.EventHandler(this.Form1_Load);
             this.Resize += new System.EventHandler(this.AppBody_Resize);
             this.AppTitle.ResumeLayout(false);

@@ -426,7 +426,7 @@ namespace Patcher
             startButton.BackgroundImage = Properties.Resources.rennozo_patcher_btn_over;
         }
 
-        private void AppBody_FormClosed(object sender, FormClosedEventArgs e)
+        private void AppBody_FormClosed(object sender, FormClosingEventArgs e)
         {
             //강제 종료가 필요할 경우
             if (DownLoadUtility.IsRestart)
