@@ -16,9 +16,9 @@ serve=$(mktemp -d)
 server=$!
 trap 'kill $server; rm -rf "$serve"' EXIT
 sed -i "s#\"PatchServerUrl\" value=\"[^\"]*\"#\"PatchServerUrl\" value=\"http://127.0.0.1:$port/Taiwan/PATCHER/\"#" "$bin/Patcher.exe.config"
-until curl -sf "http://127.0.0.1:$port/Taiwan/PATCHER/PatcherInfo.ini" > /dev/null; do sleep 0.2; done
+until curl -sf "http://127.0.0.1:$port/Taiwan/PATCHER/PatcherInfo.ini" > /dev/null; do kill -0 $server; sleep 0.2; done
 # A self-update or reinstall exits and starts the new Patcher.exe: wait for that one too.
-run='mono Patcher.exe; while pgrep -f "mono .*Patcher\.exe" > /dev/null; do sleep 1; done'
+run='mono Patcher.exe; while pgrep -f "^[^ ]*mono[^ ]* .*Patcher\.exe" > /dev/null; do sleep 1; done'
 cd "$bin"
 if [ -n "$DISPLAY" ]; then
   bash -c "$run"
