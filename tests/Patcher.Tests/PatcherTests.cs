@@ -1,16 +1,27 @@
-using System.Windows.Forms;
 using Xunit;
 
 namespace Patcher.Tests
 {
-    public class PatcherTests
+    public class PatcherTests : PatcherTest
     {
+        public PatcherTests(PatchServer server) : base(server) { }
+
         [Fact]
-        public void IsUpdate_InspectionWinsOverPendingUpdates()
+        public void IsUpdate_ChecksInspectionThenThePatcherThenTheApp()
         {
-            DownLoadUtility.VersionInfo = new Patcher.VersionInfo { PatcherVersion = "0.0.1", AppVersion = "9.9.9", IsInspection = true };
+            RegstryUtility.SetValue("AppVersion", "1.0.0");
+            var info = DownLoadUtility.VersionInfo = new Patcher.VersionInfo { PatcherVersion = "0.0.1", AppVersion = "9.9.9", IsInspection = true };
             Assert.Equal(Patcher.UpdateType.Inspection, Patcher.IsUpdate());
-            System.Console.WriteLine("StartupPath=" + Application.StartupPath + " ProductVersion=" + Application.ProductVersion);
+
+            info.IsInspection = false;
+            Assert.Equal(Patcher.UpdateType.Patcher, Patcher.IsUpdate());
+
+            info.PatcherVersion = PatchServer.PatcherVersion;
+            Assert.Equal(Patcher.UpdateType.App, Patcher.IsUpdate());
+
+            info.AppVersion = "1.0.0";
+            Assert.Equal(Patcher.UpdateType.None, Patcher.IsUpdate());
+            Assert.Equal(Patcher.UpdateType.None, Patcher.CurrentUpdateState);
         }
     }
 }

@@ -1,0 +1,65 @@
+using System;
+using System.Diagnostics;
+using System.Reflection;
+using Patcher.Bootstrap;
+using Patcher.Properties;
+using Xunit;
+
+namespace Patcher.Tests
+{
+    public class ProgramTests : PatcherTest
+    {
+        public ProgramTests(PatchServer server) : base(server) { }
+
+        [Fact]
+        public void SecondCopy_InTheSameFolderIsRefused()
+        {
+            Assert.True(SingleInstanceLock.TryAcquire(Dir, out var first, out _));
+            using (first)
+                Call(typeof(Program), "Main");
+
+            Assert.Equal(new[] { Language.Duplicateexecution }, Dialogs);
+        }
+
+        [Fact]
+        public void SingleInstanceLock_RefusesWhileHeldByAPatcherOrThisProcessAndGrantsAfterDispose()
+        {
+            var patcher = Process.Start(new ProcessStartInfo("mono", "Patcher.exe") { WorkingDirectory = Dir, UseShellExecute = false });
+            string error = null;
+            try
+            {
+                WaitFor(() => !SingleInstanceLock.TryAcquire(Dir, out var probe, out error) || Release(probe));
+            }
+            finally
+            {
+                patcher.Kill();
+                patcher.WaitForExit();
+            }
+            Assert.NotNull(error);
+
+            Assert.True(SingleInstanceLock.TryAcquire(Dir, out var held, out _));
+            Assert.False(SingleInstanceLock.TryAcquire(Dir, out var second, out error));
+            Assert.Null(second);
+            Assert.NotNull(error);
+            held.Dispose();
+            Assert.True(SingleInstanceLock.TryAcquire(Dir, out var again, out _));
+            again.Dispose();
+        }
+
+        private static bool Release(SingleInstanceLock probe)
+        {
+            probe.Dispose();
+            return false;
+        }
+
+        [Fact]
+        public void ResolveAssembly_LoadsBundledLibrariesFromPatcherExe()
+        {
+            var json = (Assembly)Call(typeof(Program), "ResolveAssembly", null, new ResolveEventArgs("System.Text.Json, Version=8.0.0.5, Culture=neutral, PublicKeyToken=cc7b13ffcd2ddd51"));
+            Assert.Equal("System.Text.Json", json.GetName().Name);
+            Assert.Equal("", json.Location);
+
+            Assert.Null(Call(typeof(Program), "ResolveAssembly", null, new ResolveEventArgs("Missing.Library, Version=1.0.0.0")));
+        }
+    }
+}
