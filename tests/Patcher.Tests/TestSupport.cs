@@ -29,7 +29,7 @@ namespace Patcher.Tests
             while (true)
             {
                 try { new WebClient().DownloadString("http://127.0.0.1:8481/Taiwan/PATCHER/PatcherInfo.ini"); return; }
-                catch (WebException) when (DateTime.Now < until) { Thread.Sleep(200); }
+                catch (WebException) when (DateTime.Now < until && !_server.HasExited) { Thread.Sleep(200); }
             }
         }
 
@@ -87,8 +87,15 @@ namespace Patcher.Tests
         /// <summary>Answers each open message box with the button that answer(text) names (null: closes it).</summary>
         protected void AnswerWith(Func<string, string> answer) => _answer = answer;
 
+        private readonly DateTime _deadline = DateTime.Now.AddSeconds(60);
+
         private void AnswerDialogs()
         {
+            // A message loop that the test cannot end otherwise (Program.Main) ends at the deadline.
+            if (DateTime.Now > _deadline)
+                foreach (var form in Application.OpenForms.Cast<Form>().ToList())
+                    form.Close();
+
             foreach (var dialog in Application.OpenForms.Cast<Form>().Where(f => f is CustomMessageBox || f.GetType().Name == "MessageBoxForm").ToList())
             {
                 var text = dialog.GetType().GetField("msgbox_text", All)?.GetValue(dialog) as string ?? dialog.Controls.OfType<Label>().First().Text;
