@@ -429,6 +429,7 @@ namespace Patcher
         private void AppBody_FormClosed(object sender, FormClosingEventArgs e)
         {
             //강제 종료가 필요할 경우
+            // Runs on FormClosing: Mono's Application.Exit raises FormClosing but not FormClosed.
             if (DownLoadUtility.IsRestart)
             {
                 var dir = Application.StartupPath;

@@ -332,7 +332,7 @@ namespace Patcher.Properties {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Terms of Service.
+        ///   Looks up a localized string similar to Terms.
         /// </summary>
         internal static string Option_TermsName {
             get {
