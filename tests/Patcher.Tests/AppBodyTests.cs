@@ -141,6 +141,33 @@ namespace Patcher.Tests
         }
 
         [Fact]
+        public void ExtractZip_CancelledWhenTheDriveLacksSpaceDeletesTheZip()
+        {
+            // A zip whose central directory (Zip64) says its one entry unpacks to 1 TB.
+            var zip = Path.Combine(Dir, "LuvPlace.zip");
+            var name = System.Text.Encoding.ASCII.GetBytes("big.dat");
+            using (var w = new BinaryWriter(File.Create(zip)))
+            {
+                w.Write(0x04034b50); w.Write((short)45); w.Write(0L); w.Write(0L); w.Write(0); w.Write((short)name.Length); w.Write((short)0); w.Write(name);
+                var directory = (int)w.BaseStream.Position;
+                w.Write(0x02014b50); w.Write((short)45); w.Write((short)45); w.Write(0L); w.Write(0L); w.Write(-1);
+                w.Write((short)name.Length); w.Write((short)12); w.Write(0L); w.Write(0); w.Write((short)0); w.Write(name);
+                w.Write((short)1); w.Write((short)8); w.Write(1L << 40);
+                var size = (int)w.BaseStream.Position - directory;
+                w.Write(0x06054b50); w.Write(0); w.Write((short)1); w.Write((short)1); w.Write(size); w.Write(directory); w.Write((short)0);
+            }
+            ShowAppBody();
+            AnswerWith(text => Language.CancelButton);
+
+            var extract = ZipUtility.ExtractZip();
+            WaitFor(() => extract.IsCompleted);
+
+            Assert.False(extract.Result);
+            Assert.Equal(string.Format(Language.Error_StorageLack, 1L << 20), Dialogs.Single());
+            Assert.False(File.Exists(zip));
+        }
+
+        [Fact]
         public void AutoGameStart_StartsTheGameWhenTheUpdateCompletes()
         {
             RegstryUtility.SetValue("AppVersion", "1.0.0");
