@@ -1,5 +1,6 @@
 using System;
 using System.Diagnostics;
+using System.IO;
 using System.Reflection;
 using Patcher.Bootstrap;
 using Patcher.Properties;
@@ -25,10 +26,12 @@ namespace Patcher.Tests
         public void SingleInstanceLock_RefusesWhileHeldByAPatcherOrThisProcessAndGrantsAfterDispose()
         {
             var patcher = Process.Start(new ProcessStartInfo("mono", "Patcher.exe") { WorkingDirectory = Dir, UseShellExecute = false });
-            string error = null;
+            string error;
             try
             {
-                WaitFor(() => !SingleInstanceLock.TryAcquire(Dir, out var probe, out error) || Release(probe));
+                // Linux lists the patcher's lock in /proc/locks once it holds it.
+                WaitFor(() => File.ReadAllText("/proc/locks").Contains($" {patcher.Id} "));
+                Assert.False(SingleInstanceLock.TryAcquire(Dir, out _, out error));
             }
             finally
             {
@@ -44,12 +47,6 @@ namespace Patcher.Tests
             held.Dispose();
             Assert.True(SingleInstanceLock.TryAcquire(Dir, out var again, out _));
             again.Dispose();
-        }
-
-        private static bool Release(SingleInstanceLock probe)
-        {
-            probe.Dispose();
-            return false;
         }
 
         [Fact]
