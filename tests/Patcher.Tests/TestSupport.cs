@@ -151,21 +151,19 @@ namespace Patcher.Tests
         /// Starts Patcher.exe with mono in a folder of its own, pointed at the test server, for the jobs
         /// that end in Application.Exit on a worker thread, and waits for the game stand-in's log there.
         /// </summary>
-        protected static string RunPatcher(string arguments, params string[] files)
+        protected static string RunPatcher(string arguments)
         {
             var folder = Path.Combine(Path.GetTempPath(), "patcher-" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(folder);
-            foreach (var file in new[] { "Patcher.exe", "Patcher.exe.config", "System.Management.dll", "libuser32.so", "libUser32.so", "libgdi32.so" }.Concat(files))
+            foreach (var file in new[] { "Patcher.exe", "Patcher.exe.config", "System.Management.dll", "libuser32.so", "libUser32.so", "libgdi32.so" })
                 File.Copy(Path.Combine(Dir, file), Path.Combine(folder, file));
             var config = Path.Combine(folder, "Patcher.exe.config");
             File.WriteAllText(config, System.Text.RegularExpressions.Regex.Replace(File.ReadAllText(config), "(PatchServerUrl\" value=\")[^\"]*", "$1http://127.0.0.1:8481/Taiwan/PATCHER/"));
             Registry.CurrentUser.OpenSubKey(@"SOFTWARE\ZENVOMEX\LuvPlaceTW")?.Flush();
             var patcher = Process.Start(new ProcessStartInfo("mono", "Patcher.exe " + arguments) { WorkingDirectory = folder, UseShellExecute = false });
-            var log = Path.Combine(folder, "LuvPlaceTW.log");
             try
             {
-                WaitFor(() => File.Exists(log) && new FileInfo(log).Length > 0);
-                return File.ReadAllText(log).Trim();
+                return GameLog(folder);
             }
             finally
             {
@@ -176,12 +174,13 @@ namespace Patcher.Tests
 
         protected static Button StartButton(AppBody body) => Get<Button>(body, "startButton");
 
-        protected static void CopyGame(string name = "LuvPlaceTW.exe") =>
-            File.Copy(Path.Combine(PatchServer.Repo, "stubs/LuvPlaceTW/bin/Debug/net48/LuvPlaceTW.exe"), Path.Combine(Dir, name), true);
+        protected static void CopyGame() =>
+            File.Copy(Path.Combine(PatchServer.Repo, "stubs/LuvPlaceTW/bin/Debug/net48/LuvPlaceTW.exe"), Path.Combine(Dir, "LuvPlaceTW.exe"), true);
 
-        protected static string GameLog()
+        /// <summary>Waits for the game stand-in's log in folder (default: the tests' own) and reads it.</summary>
+        protected static string GameLog(string folder = null)
         {
-            var log = Path.Combine(Dir, "LuvPlaceTW.log");
+            var log = Path.Combine(folder ?? Dir, "LuvPlaceTW.log");
             WaitFor(() => File.Exists(log) && new FileInfo(log).Length > 0);
             return File.ReadAllText(log).Trim();
         }
