@@ -167,7 +167,8 @@ namespace Patcher.Tests
             }
             finally
             {
-                if (!patcher.HasExited) patcher.Kill();
+                // The patcher may exit between the check and the kill.
+                try { if (!patcher.HasExited) patcher.Kill(); } catch (InvalidOperationException) { }
                 Directory.Delete(folder, true);
             }
         }
