@@ -172,7 +172,7 @@ namespace Patcher
 				registryKey = registryKey.OpenSubKey("ZENVOMEX", true);
 				if (registryKey != null)
 				{
-					registryKey = registryKey.OpenSubKey("LuvPlaceTW", true);
+					registryKey = registryKey.CreateSubKey("LuvPlaceTW", true);
 					return registryKey;
 				}
 				else
