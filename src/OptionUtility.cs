@@ -259,8 +259,9 @@ namespace Patcher
         /// <returns>指定したモニタが指定した番号の値</returns>
         private static DEVMODE GetDevmode(int devNum, int modeNum)
         {
-            DEVMODE d = new DEVMODE();
-            // The return value is ignored; on failure the zeroed structure is returned as is.
+            // EnumDisplaySettings needs dmSize set to the structure's size.
+            DEVMODE d = new DEVMODE { dmSize = (short)Marshal.SizeOf(typeof(DEVMODE)) };
+            // The return value is ignored; on failure the structure is returned with height zero.
             EnumDisplaySettings(GetDeviceName(devNum), modeNum, ref d); // デバイス名,取得するモニタ値の番号,取得したモニタ値を格納する構造体
             return d;
         }
@@ -272,8 +273,8 @@ namespace Patcher
         private static string GetDeviceName(int devNum)
         {
             DISPLAY_DEVICE d = new DISPLAY_DEVICE(0);
-            // The placeholder name makes EnumDisplaySettings fail, so GetDevmode returns an
-            // all-zero DEVMODE and no resolution passes the height test.
+            // The placeholder name makes EnumDisplaySettings fail, so GetDevmode returns a
+            // DEVMODE with height zero and no resolution passes the height test.
             if (!EnumDisplayDevices(IntPtr.Zero, devNum, ref d, 0)) return "#error#";
             return d.DeviceName.Trim();
         }

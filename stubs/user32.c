@@ -62,10 +62,11 @@ int EnumDisplayDevices(const char *device, int devNum, DISPLAY_DEVICEA *dd, int 
     return 1;
 }
 
+/* As on Windows, the caller's dmSize must cover the fields that are filled in. */
 int EnumDisplaySettings(const char *device, int modeNum, DEVMODEA *dm)
 {
     int width, height, depth;
-    if (modeNum != -1 || !device || strcmp(device, "\\\\.\\DISPLAY1") != 0 || !x_screen(&width, &height, &depth))
+    if (dm->dmSize < (short)sizeof(DEVMODEA) || modeNum != -1 || !device || strcmp(device, "\\\\.\\DISPLAY1") != 0 || !x_screen(&width, &height, &depth))
         return 0;
     dm->dmPelsWidth = width;
     dm->dmPelsHeight = height;
