@@ -134,7 +134,7 @@ namespace Patcher
 						if (logicalDisk == null) continue;
 						var drive = drives.Where(x => x.Name.StartsWith(logicalDisk["Name"] as string, StringComparison.OrdinalIgnoreCase)).FirstOrDefault();
 
-						var type = (diskDrive["MediaType"] as string).ToLowerInvariant();
+						var type = (diskDrive["MediaType"] as string ?? string.Empty).ToLowerInvariant();
 
 						if (type.Contains("external") || type.Contains("removable"))
 						{
