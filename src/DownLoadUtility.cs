@@ -129,9 +129,10 @@ namespace Patcher
 			_endDt = DateTime.Now;
 			if ((_endDt - _startDt).Seconds > 1)
 			{
+				double seconds = (_endDt - _startDt).TotalSeconds;
 				_startDt = DateTime.Now;
 
-				double downloadSpeed = clientDownLoadedMB - _prevDownMB;
+				double downloadSpeed = (clientDownLoadedMB - _prevDownMB) / seconds;
 				_prevDownMB = clientDownLoadedMB;
 
 				AppBody.Instance.UpdateDownloadSpeedLabel(downloadSpeed);
@@ -199,6 +200,8 @@ namespace Patcher
 		public static async Task DownLoadPatcher(bool isReinstall)
 		{
 			AppBody.Instance.DownloadPatcher();
+			_startDt = DateTime.Now;
+			_prevDownMB = 0;
 
 			try
 			{
@@ -257,9 +260,10 @@ namespace Patcher
 			_endDt = DateTime.Now;
 			if ((_endDt - _startDt).Seconds > 1)
 			{
+				double seconds = (_endDt - _startDt).TotalSeconds;
 				_startDt = DateTime.Now;
 
-				double downloadSpeed = clientDownLoadedMB - _prevDownMB;
+				double downloadSpeed = (clientDownLoadedMB - _prevDownMB) / seconds;
 				_prevDownMB = clientDownLoadedMB;
 
 				AppBody.Instance.UpdateDownloadSpeedLabel(downloadSpeed);

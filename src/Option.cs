@@ -189,14 +189,16 @@ namespace Patcher
             {
                 // The selected item and the edit area use the combo's own BackColor (37, 41, 50).
                 // Other list items get the lighter (65, 71, 87).
-                e.Graphics.FillRectangle(new System.Drawing.SolidBrush(System.Drawing.Color.FromArgb(37, 41, 50)), e.Bounds);
+                using (var fill = new System.Drawing.SolidBrush(System.Drawing.Color.FromArgb(37, 41, 50))) e.Graphics.FillRectangle(fill, e.Bounds);
             }
             else
             {
-                e.Graphics.FillRectangle(new System.Drawing.SolidBrush(System.Drawing.Color.FromArgb(65, 71, 87)), e.Bounds);
+                using (var fill = new System.Drawing.SolidBrush(System.Drawing.Color.FromArgb(65, 71, 87))) e.Graphics.FillRectangle(fill, e.Bounds);
             }
             // Item表示
             e.Graphics.DrawString(comboBox.Items[e.Index].ToString(), comboBox.Font, brush, e.Bounds, format);
+            brush.Dispose();
+            format.Dispose();
         }
 
         /// <summary>

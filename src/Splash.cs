@@ -22,7 +22,7 @@ namespace Patcher
 		// 關閉啟動畫面
 		private void splashTimer_Tick(object sender, EventArgs e)
 		{
-			splashTimer.Start();
+			splashTimer.Stop();
 
 			// 結束
 			Close();

@@ -118,6 +118,7 @@ namespace Patcher
 			try
 			{
 				var currFileCount = 0;
+				long currFileSize = 0;
 
 				var destinationFullPath = Path.GetFullPath(destinationPath);
 				if (!destinationFullPath.EndsWith(Path.DirectorySeparatorChar.ToString()) && !destinationFullPath.EndsWith(Path.AltDirectorySeparatorChar.ToString()))
@@ -155,11 +156,12 @@ namespace Patcher
 							await System.Threading.Tasks.Task.Run(() => entry.ExtractToFile(filePath, true));
 
 							currFileCount++;
+							currFileSize += entry.Length;
 							var totalPogress = (float)currFileCount / _totalFileCount * 100;
 
 							AppBody.Instance.UpdateProgressbar((int)totalPogress);
 							AppBody.Instance.UpdateProgressFileNameLabel(true, string.Format(Language.ExtractFileName, entry.Name));
-							AppBody.Instance.UpdateDownloadFileSizeLabel(entry.Length / 1024 / 1024, _totalFileSize);
+							AppBody.Instance.UpdateDownloadFileSizeLabel(currFileSize / 1024 / 1024, _totalFileSize);
 						}
 					}
 
