@@ -50,6 +50,14 @@ namespace Patcher.Tests
             Assert.Equal(1, Stored("OptionSelectMonitor"));
             Assert.Equal(0, Stored("AutoGameStart"));
             Assert.Equal("1.0.0", Stored("AppVersion"));
+
+            // The vendor key is there with another title's key, but not this one's.
+            Registry.CurrentUser.DeleteSubKeyTree(@"SOFTWARE\ZENVOMEX\LuvPlaceTW");
+            Registry.CurrentUser.CreateSubKey(@"SOFTWARE\ZENVOMEX\OtherTitle").Dispose();
+            Assert.Equal(Language.GameStart, StartButton(ShowAppBody()).Text);
+            Assert.Equal("1920 x 1080", Stored("OptionResolution"));
+            Assert.Equal(0, Stored("AutoGameStart"));
+            Assert.Empty(Dialogs);
         }
 
         [Fact]
@@ -201,13 +209,14 @@ namespace Patcher.Tests
         {
             var body = ShowAppBody();
             var progress = typeof(DownloadProgressChangedEventArgs).GetConstructors(All).Single()
-                .Invoke(new object[] { 0, null, 1L << 20, 3701L << 20 });
+                .Invoke(new object[] { 0, null, 59L << 20, 3759L << 20 });
             foreach (var handler in new[] { "client_DownloadProgressChanged", "Patcher_DownloadProgressChanged" })
             {
-                typeof(DownLoadUtility).GetField("_startDt", All).SetValue(null, DateTime.Now.AddSeconds(-2));
+                // 59 MB in 59 s is 1 MB/s, so the 3700 MB left take about 1:01:40.
+                typeof(DownLoadUtility).GetField("_startDt", All).SetValue(null, DateTime.Now.AddSeconds(-59));
                 typeof(DownLoadUtility).GetField("_prevDownMB", All).SetValue(null, 0.0);
                 Call(typeof(DownLoadUtility), handler, null, progress);
-                WaitFor(() => Get<Label>(body, "remainTimeLabel").Text == string.Format(Language.DownloadRemainTime, "01", "01", "40"));
+                WaitFor(() => Get<Label>(body, "remainTimeLabel").Text.StartsWith(string.Format(Language.DownloadRemainTime, "01", "01", "")));
                 Get<Label>(body, "remainTimeLabel").Text = "";
             }
         }
