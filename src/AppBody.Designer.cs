@@ -69,9 +69,9 @@ namespace Patcher
             this.startButton.Name = "startButton";
             this.startButton.TabStop = false;
             this.startButton.UseVisualStyleBackColor = false;
-            this.startButton.Click += new System.EventHandler(this.button1_Click_1);
+            this.startButton.Click += new System.EventHandler(this.startButton_Click);
             this.startButton.MouseDown += new System.Windows.Forms.MouseEventHandler(this.startButton_MouseDown);
-            this.startButton.MouseEnter += new System.EventHandler(this.startButton_MouseHover);
+            this.startButton.MouseEnter += new System.EventHandler(this.startButton_MouseEnter);
             this.startButton.MouseLeave += new System.EventHandler(this.startButton_MouseLeave);
             // 
             // titleNameLabel
@@ -244,9 +244,9 @@ namespace Patcher
             this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.None;
             this.MaximizeBox = false;
             this.Name = "AppBody";
-            this.Activated += new System.EventHandler(this.Form1_Activated);
-            this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.AppBody_FormClosed);
-            this.Load += new System.EventHandler(this.Form1_Load);
+            this.Activated += new System.EventHandler(this.AppBody_Activated);
+            this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.AppBody_FormClosing);
+            this.Load += new System.EventHandler(this.AppBody_Load);
             this.Resize += new System.EventHandler(this.AppBody_Resize);
             this.AppTitle.ResumeLayout(false);
             this.AppTitle.PerformLayout();

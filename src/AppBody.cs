@@ -104,7 +104,7 @@ namespace Patcher
             return false;
         }
 
-        private void Form1_Load(object sender, EventArgs e)
+        private void AppBody_Load(object sender, EventArgs e)
         {
             // Runs before StartPatcher, which reads "AutoGameStart" from the option key.
             RegstryUtility.CreateOptionRegistryKey();
@@ -193,11 +193,11 @@ namespace Patcher
                 // does not use sender or e, so nulls are fine.
                 Patcher.CurrentUpdateState = Patcher.UpdateType.App;
                 //app 또는 game의 경우 인스톨 버튼과 동일하므로
-                button1_Click_1(null, null);
+                startButton_Click(null, null);
             }
         }
         
-        private void button1_Click_1(object sender, EventArgs e)
+        private void startButton_Click(object sender, EventArgs e)
         {
             //시작 버튼을 눌렀을 때 생성된 엑스박스 해제
             ActiveControl = null;
@@ -421,12 +421,12 @@ namespace Patcher
             startButton.BackgroundImage = Properties.Resources.rennozo_patcher_btn_on;
         }
 
-        private void startButton_MouseHover(object sender, EventArgs e)
+        private void startButton_MouseEnter(object sender, EventArgs e)
         {
             startButton.BackgroundImage = Properties.Resources.rennozo_patcher_btn_over;
         }
 
-        private void AppBody_FormClosed(object sender, FormClosingEventArgs e)
+        private void AppBody_FormClosing(object sender, FormClosingEventArgs e)
         {
             //강제 종료가 필요할 경우
             // Runs on FormClosing: Mono's Application.Exit raises FormClosing but not FormClosed.
@@ -453,7 +453,7 @@ namespace Patcher
             }
         }
         
-        private void Form1_Activated(object sender, EventArgs e)
+        private void AppBody_Activated(object sender, EventArgs e)
         {
             if (WindowState == FormWindowState.Minimized)
             {

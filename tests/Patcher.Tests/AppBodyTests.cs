@@ -79,7 +79,7 @@ namespace Patcher.Tests
             Server.Publish(appVersion: "1.0.1");
             var body = ShowAppBody();
 
-            Call(body, "button1_Click_1", null, null);
+            Call(body, "startButton_Click", null, null);
             WaitFor(() => StartButton(body).Enabled && StartButton(body).Text == Language.GameStart);
 
             Assert.True(File.Exists(Path.Combine(Dir, "LuvPlaceTW.exe")));
@@ -105,7 +105,7 @@ namespace Patcher.Tests
                 AnswerWith(text => Language.ConfirmButton);
                 var body = ShowAppBody();
 
-                Call(body, "button1_Click_1", null, null);
+                Call(body, "startButton_Click", null, null);
                 WaitFor(() => Dialogs.Any() && StartButton(body).Enabled);
 
                 Assert.Contains("outside the destination directory", Dialogs.Single());
@@ -134,7 +134,7 @@ namespace Patcher.Tests
                 AnswerWith(text => Language.CancelButton);
                 var body = ShowAppBody();
 
-                Call(body, "button1_Click_1", null, null);
+                Call(body, "startButton_Click", null, null);
                 WaitFor(() => Dialogs.Any());
                 for (int i = 0; i < 20; i++) Application.DoEvents();
 
@@ -272,7 +272,7 @@ namespace Patcher.Tests
 
             Call(body, "MinimizeButton_Click", null, null);
             WaitFor(() => body.WindowState == FormWindowState.Minimized);
-            Call(body, "Form1_Activated", null, null);
+            Call(body, "AppBody_Activated", null, null);
             Assert.False(body.Visible);
             WaitFor(() => body.Visible);
         }
