@@ -220,12 +220,12 @@ namespace Patcher
 					string delFile = rootPath + "/Patcher.exe";
 					if (File.Exists(delFile))
 					{
-						string aaaForDelFile = rootPath + "/Delete.exe";
-						if (File.Exists(aaaForDelFile))
+						string deleteExeFile = rootPath + "/Delete.exe";
+						if (File.Exists(deleteExeFile))
 						{
-							File.Delete(aaaForDelFile);
+							File.Delete(deleteExeFile);
 						}
-						File.Move(delFile, aaaForDelFile);
+						File.Move(delFile, deleteExeFile);
 					}
 
 					var patcher = new FileInfo(sourcePath);

@@ -59,8 +59,8 @@ namespace Patcher
             AppBody.Instance.IsOptionValueChangedResolution = true;
 
             // Items must be strings for this cast. With no selection this is null.
-            string __data__ = (string)this.resolutionComboBox.SelectedItem;
-            RegstryUtility.SetValue("OptionResolution", __data__);
+            string resolution = (string)this.resolutionComboBox.SelectedItem;
+            RegstryUtility.SetValue("OptionResolution", resolution);
         }
 
         /// <summary>
@@ -142,10 +142,10 @@ namespace Patcher
             }
 
             // オプションデータを取得
-            int SelectMonitff = (int)RegstryUtility.GetRegistryVale("OptionSelectMonitor");
+            int SelectMonitor = (int)RegstryUtility.GetRegistryVale("OptionSelectMonitor");
             // The item is found by rebuilding its text, so only stored numbers from 1 to the
             // monitor count select anything. Otherwise the index becomes -1.
-            string Value = string.Format(Properties.Language.Option_SelectMonitor, SelectMonitff.ToString());
+            string Value = string.Format(Properties.Language.Option_SelectMonitor, SelectMonitor.ToString());
             int Result = this.selectMonitorComboBox.FindString(Value);
             this.selectMonitorComboBox.SelectedIndex = Result;
         }
