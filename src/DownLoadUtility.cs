@@ -283,22 +283,14 @@ namespace Patcher
 		public static async void DownLoadFile(CheckBox autoGameStart, Action downloadComplete)
 		{
 			// 1. 檢查Download的檔案
-			var checkTask = Task.Run(() =>
-			{
-				var checkDownloadFile = CheckDownloadFile(PatchServerUrl + "LuvPlace.zip");
-				return checkDownloadFile;
-			});
+			var checkTask = Task.Run(() => CheckDownloadFile(PatchServerUrl + "LuvPlace.zip"));
 			await checkTask;
 
 			if (checkTask.Result == DialogResult.Cancel)
 				return;
 
 			// 2. 下載外網檔案
-			var downTask = Task.Run(() =>
-			{
-				var downloadFile = DownloadFile(PatchServerUrl + "LuvPlace.zip", Application.StartupPath + "/LuvPlace.zip");
-				return downloadFile;
-			});
+			var downTask = Task.Run(() => DownloadFile(PatchServerUrl + "LuvPlace.zip", Application.StartupPath + "/LuvPlace.zip"));
 			await downTask.ConfigureAwait(false);
 
 			if (!downTask.Result)
@@ -311,11 +303,7 @@ namespace Patcher
 			}
 
 			// 3. 解壓縮檔案
-			var zipTask = Task.Run(() =>
-			{
-				var extractZip = ZipUtility.ExtractZip();
-				return extractZip;
-			});
+			var zipTask = Task.Run(() => ZipUtility.ExtractZip());
 
 			await zipTask;
 

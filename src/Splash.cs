@@ -157,7 +157,6 @@ namespace Patcher
 				var srcLocation = new Point(0, 0);
 				var blend = new BLENDFUNCTION();
 
-				blend = new BLENDFUNCTION();
 				blend.BlendOp = AC_SRC_OVER;
 				blend.BlendFlags = 0;
 				blend.SourceConstantAlpha = opacity;

@@ -24,11 +24,7 @@ namespace Patcher
 				return false;
 
 			// 2. 解壓縮檔案
-			var extractZip = System.Threading.Tasks.Task.Run(() =>
-			{
-				var extract = ExtractZip(Application.StartupPath + "/LuvPlace.zip", Application.StartupPath);
-				return extract;
-			});
+			var extractZip = System.Threading.Tasks.Task.Run(() => ExtractZip(Application.StartupPath + "/LuvPlace.zip", Application.StartupPath));
 
 			await extractZip;
 
