@@ -42,10 +42,10 @@ namespace Patcher
                 StateFlags = flags;
                 // Strings are padded to their fixed marshalled length with spaces, which
                 // GetDeviceName later trims.
-                DeviceName = new string((char)32, 32);
-                DeviceString = new string((char)32, 128);
-                DeviceID = new string((char)32, 128);
-                DeviceKey = new string((char)32, 128);
+                DeviceName = new string(' ', 32);
+                DeviceString = new string(' ', 128);
+                DeviceID = new string(' ', 128);
+                DeviceKey = new string(' ', 128);
                 // cb must hold the structure size before the call; it is set last so the size
                 // reflects the fully initialized fields.
                 cb = Marshal.SizeOf(this);
@@ -206,7 +206,7 @@ namespace Patcher
                             string[] list = resolution.Replace(" ", "").Split('x');
                             if (d.dmPelsHeight >= int.Parse(list[1]))
                             {
-                                string resolutionStr = list[0].ToString() + " x " + list[1].ToString();
+                                string resolutionStr = list[0] + " x " + list[1];
                                 RegstryUtility.SetValue("OptionResolution", resolutionStr);
                                 index = resolutionComboBox.FindString(resolutionStr);
                                 break;
@@ -236,7 +236,7 @@ namespace Patcher
                         string[] list = resolution.Replace(" ", "").Split('x');
                         if (d.dmPelsHeight >= int.Parse(list[1]))
                         {
-                            string resolutionStr = list[0].ToString() + " x " + list[1].ToString();
+                            string resolutionStr = list[0] + " x " + list[1];
                             RegstryUtility.SetValue("OptionResolution", resolutionStr);
                             break;
 

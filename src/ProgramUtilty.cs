@@ -96,8 +96,7 @@ namespace Patcher
 					string root = Path.GetPathRoot(Application.StartupPath).ToUpper();
 					if (driveInfo.Name.ToUpper().Contains(root))
 					{
-						var driveInfoValue = Convert.ToInt64(driveInfo.AvailableFreeSpace / 1024 / 1024);
-						return driveInfoValue;
+						return driveInfo.AvailableFreeSpace / 1024 / 1024;
 					}
 				}
 			}

@@ -59,7 +59,7 @@ namespace Patcher
 
 						foreach (var entry in archive.Entries)
 						{
-							var attributes = (FileAttributes)(byte)(entry.ExternalAttributes & 0xFF);
+							var attributes = (FileAttributes)(entry.ExternalAttributes & 0xFF);
 
 							// 檢查是否有檔案
 							if (!attributes.HasFlag(FileAttributes.Directory))
@@ -144,7 +144,7 @@ namespace Patcher
 							Directory.CreateDirectory(directoryPath);
 						}
 
-						var attributes = (FileAttributes)(byte)(entry.ExternalAttributes & 0xFF);
+						var attributes = (FileAttributes)(entry.ExternalAttributes & 0xFF);
 
 						// 檢查是否有檔案
 						if (!attributes.HasFlag(FileAttributes.Directory))
