@@ -4,7 +4,7 @@ using System.IO;
 namespace Patcher.Bootstrap
 {
 	/// <summary>
-	/// A lock file in the folder,, held open and locked for as long as the
+	/// A lock file in the folder, held open and locked for as long as the
 	/// instance lives, so a second process started from the same folder is refused.
 	/// </summary>
 	internal sealed class SingleInstanceLock : IDisposable
