@@ -72,8 +72,8 @@ namespace Patcher
 			}
 
 			// 自動啟動
-			var autoLogonKey = registryKey.GetValue("AutoGameStart");
-			if (autoLogonKey == null)
+			var autoGameStartKey = registryKey.GetValue("AutoGameStart");
+			if (autoGameStartKey == null)
 			{
 				registryKey.SetValue("AutoGameStart", 0);
 			}
